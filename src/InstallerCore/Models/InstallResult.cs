@@ -1,0 +1,6 @@
+namespace Footprint_Secrets_Demo_Installer.InstallerCore.Models
+{
+    internal class InstallResult
+    {
+    }
+}
