@@ -1,5 +1,5 @@
-// Stand-in for the folder picker of Microsoft.WindowsAPICodePack.Dialogs, which no package source
-// here serves. It holds only what the installer calls and hands the pick on to WPF's own
+// Stand-in for the folder picker of Microsoft.WindowsAPICodePack.Dialogs, which the build does not
+// take from NuGet. It holds only what the installer calls and hands the pick on to WPF's own
 // OpenFolderDialog, so it always picks a folder.
 using Microsoft.Win32;
 
