@@ -102,11 +102,12 @@ namespace Footprint_Secrets_Demo_Installer.InstallerCore.Services
                 var programFilesX86 =
                     Environment.GetFolderPath(Environment.SpecialFolder.ProgramFilesX86);
 
-                // Both GetFiles calls complete before FirstOrDefault. Any exception, such as an
-                // unreadable subfolder, abandons both scans and the method returns null.
+                // Both GetFiles calls complete before FirstOrDefault. Unreadable subfolders are
+                // skipped; any other exception abandons both scans and the method returns null.
+                var options = new EnumerationOptions { RecurseSubdirectories = true, AttributesToSkip = 0 };
                 var match = Directory
-                    .GetFiles(programFiles, "terminal*.exe", SearchOption.AllDirectories)
-                    .Concat(Directory.GetFiles(programFilesX86, "terminal*.exe", SearchOption.AllDirectories))
+                    .GetFiles(programFiles, "terminal*.exe", options)
+                    .Concat(Directory.GetFiles(programFilesX86, "terminal*.exe", options))
                     .FirstOrDefault();
 
                 if (match != null)

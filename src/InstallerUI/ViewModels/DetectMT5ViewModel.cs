@@ -89,12 +89,10 @@ namespace Footprint_Secrets_Demo_Installer.InstallerUI.ViewModels
         private async Task StartSearchAsync()
         {
             await Task.Delay(300);
-            // Both lookups run on a pool thread so the UI stays responsive.
+            // Both lookups run on a pool thread so the UI stays responsive. The results are
+            // published below only if the search finishes first, so a late search changes nothing.
             var searchTask = Task.Run(() =>
-            {
-                Installations = _locator.FindInstallations();
-                FoundExeFiles = _locator.FindTerminalExeCandidates();
-            });
+                (_locator.FindInstallations(), _locator.FindTerminalExeCandidates()));
 
             // If 20 seconds pass first, the search is treated as having found nothing.
             var timeoutTask = Task.Delay(20000);
@@ -106,6 +104,10 @@ namespace Footprint_Secrets_Demo_Installer.InstallerUI.ViewModels
             {
                 Installations = new List<TerminalInstallation>();
                 FoundExeFiles = new List<string>();
+            }
+            else
+            {
+                (Installations, FoundExeFiles) = await searchTask;
             }
 
             // Stored before the flags change, so the selection page reads the final lists.

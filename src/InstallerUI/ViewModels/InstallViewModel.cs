@@ -52,7 +52,15 @@ namespace Footprint_Secrets_Demo_Installer.InstallerUI.ViewModels
             string tempFolder = ResourceExtractor.ExtractAllToTemp();
 
             StatusMessage = "Copying files...";
-            await CopyFilesAsync(terminal, tempFolder);
+            try
+            {
+                await CopyFilesAsync(terminal, tempFolder);
+            }
+            finally
+            {
+                // The unpacked files are only needed for the copy, whether it succeeds or fails.
+                Directory.Delete(tempFolder, true);
+            }
 
             StatusMessage = "Installation complete.";
             // Set explicitly, since the copy loop may finish below 100 or not run at all.
