@@ -1,5 +1,4 @@
 using System.Windows;
-using Footprint_Secrets_Demo_Installer.InstallerUI;
 
 namespace Footprint_Secrets_Demo_Installer
 {

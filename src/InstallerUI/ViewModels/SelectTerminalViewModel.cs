@@ -5,7 +5,6 @@ using System.IO;
 using System.Runtime.CompilerServices;
 using System.Windows.Input;
 using Footprint_Secrets_Demo_Installer.InstallerCore.Models;
-using Footprint_Secrets_Demo_Installer.InstallerCore.Utils;
 using Microsoft.Win32;
 using Microsoft.WindowsAPICodePack.Dialogs;
 
@@ -140,7 +139,7 @@ namespace Footprint_Secrets_Demo_Installer.InstallerUI.ViewModels
 
                 // A folder without MQL5\Experts is rejected and the previous selection stays in
                 // place.
-                if (!System.IO.Directory.Exists(experts))
+                if (!Directory.Exists(experts))
                 {
                     ErrorMessage = "Invalid folder. Please select a MetaTrader 5 data folder containing MQL5/Experts.";
                     return;

@@ -1,6 +1,5 @@
 using System.ComponentModel;
 using System.Runtime.CompilerServices;
-using Footprint_Secrets_Demo_Installer.InstallerCore.Models;
 
 namespace Footprint_Secrets_Demo_Installer.InstallerUI.ViewModels
 {
